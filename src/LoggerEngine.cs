@@ -47,9 +47,10 @@ namespace IXVEVO.Vision.Utils.Logging
             // The path holder file may name a log folder, which can contain environment variables.
             // An empty file or a missing file both fall back to the assembly folder.
             string fileNameAndPath = dllFolder + @"\hplgrphf.lef";
+            string logFilePathStr = "";
             if (File.Exists(fileNameAndPath))
             {
-                string logFilePathStr = File.ReadAllText(fileNameAndPath);
+                logFilePathStr = File.ReadAllText(fileNameAndPath);
                 if (logFilePathStr != "")
                 {
                     string logFilePath = Environment.ExpandEnvironmentVariables(logFilePathStr);
@@ -62,11 +63,9 @@ namespace IXVEVO.Vision.Utils.Logging
                 logFileName = new StringBuilder(dllFolder + @"\" + SetUpLogFileExtention(logFileName.ToString()));
             }
 
-            // ReadAllText here runs even when the path holder file does not exist, so for this
-            // component name the constructor throws in that case.
             if (inComingComponentName == "Hp.Vision.Utils.Logging")
             {
-                this.Normal(0, "Logger Instance create - LogFilename = " + logFileName + " Selected dll directory - " + dllFolder + " pathholder file content " + File.ReadAllText(fileNameAndPath), 0);
+                this.Normal(0, "Logger Instance create - LogFilename = " + logFileName + " Selected dll directory - " + dllFolder + " pathholder file content " + logFilePathStr, 0);
             }
         }
 

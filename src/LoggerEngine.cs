@@ -915,14 +915,14 @@ namespace IXVEVO.Vision.Utils.Logging
         }
 
         /// <summary>
-        /// Replaces digits 2 and 3 of the decimal code with groupCode. For example, 825000042 with
-        /// group 31 gives 831000042. A single-digit group shortens the code by one digit. Codes
+        /// Replaces digits 2 and 3 of the decimal code with groupCode, written as two digits. For
+        /// example, 825000042 with group 31 gives 831000042 and with group 5 gives 805000042. Codes
         /// with fewer than 3 digits throw.
         /// </summary>
         public static int SwapComponentIDWithGroupCode(int inComingReturnCode, int groupCode)
         {
             string outGoingReturnCode = inComingReturnCode.ToString();
-            string groupString = groupCode.ToString();
+            string groupString = groupCode.ToString("00");
             int toBeReturned = Convert.ToInt32(outGoingReturnCode.Remove(1,2).Insert(1, groupString));
 
             return (toBeReturned);

@@ -939,15 +939,14 @@ namespace IXVEVO.Vision.Utils.Logging
         }
 
         /// <summary>
-        /// Maps the explicit threshold to its code-range digit. When the threshold is -1, it
-        /// reports normal no matter which marker file is present.
+        /// Maps the threshold in force, explicit or from a marker file, to its code-range digit.
         /// </summary>
         public int GetLoggedSeverity()
         {
             
             int objectType;
 
-            switch(currentSeveritySetter)
+            switch((int)SystemSeverityLevel())
             {
                 case (int)LogSeverity.console:
                     objectType = LogCodeRange.LCR_CONSOLE;

@@ -220,12 +220,16 @@ namespace IXVEVO.Vision.Utils.Logging.Tests
             List<string> raised = new List<string>();
             List<LogItem> carried = new List<LogItem>();
             LoggerEventSvc events = logger.EventSender;
-            events.Debug += (sender, e) => { raised.Add("Debug"); carried.Add(e.ResultItem); };
-            events.Test += (sender, e) => { raised.Add("Test"); carried.Add(e.ResultItem); };
-            events.Notify += (sender, e) => { raised.Add("Notify"); carried.Add(e.ResultItem); };
-            events.Warning += (sender, e) => { raised.Add("Warning"); carried.Add(e.ResultItem); };
-            events.Error += (sender, e) => { raised.Add("Error"); carried.Add(e.ResultItem); };
-            events.Critical += (sender, e) => { raised.Add("Critical"); carried.Add(e.ResultItem); };
+            LoggerEventHandler Record(string name)
+            {
+                return ((sender, e) => { raised.Add(name); carried.Add(e.ResultItem); });
+            }
+            events.Debug += Record("Debug");
+            events.Test += Record("Test");
+            events.Notify += Record("Notify");
+            events.Warning += Record("Warning");
+            events.Error += Record("Error");
+            events.Critical += Record("Critical");
 
             List<LogItem> returned = new List<LogItem>
             {

@@ -658,16 +658,18 @@ namespace IXVEVO.Vision.Utils.Logging
 			// the caller.
 			try
 			{
-				FileStream logFile = new FileStream(logFileName.ToString(), FileMode.Append, FileAccess.Write);
-				if (logFile != null)
+				using (FileStream logFile = new FileStream(logFileName.ToString(), FileMode.Append, FileAccess.Write))
 				{
-					StreamWriter writer = new StreamWriter(logFile);
-					if (writer != null)
+					if (logFile != null)
 					{
-						writer.Write(output.ToString());
-						writer.Close();
+						StreamWriter writer = new StreamWriter(logFile);
+						if (writer != null)
+						{
+							writer.Write(output.ToString());
+							writer.Close();
+						}
+						logFile.Close();
 					}
-					logFile.Close();
 				}
 			}
 			catch (IOException)
@@ -892,18 +894,20 @@ namespace IXVEVO.Vision.Utils.Logging
             if (filesSaved)
             {
                 filesSaved = false;
-                FileStream mergedLogFile = new FileStream(destinationFile, FileMode.Create, FileAccess.Write);
-                if (mergedLogFile != null)
+                using (FileStream mergedLogFile = new FileStream(destinationFile, FileMode.Create, FileAccess.Write))
                 {
-                    StreamWriter writer = new StreamWriter(mergedLogFile);
-                    if (writer != null)
+                    if (mergedLogFile != null)
                     {
-                        filesSaved = true;
-                        writer.Write(outputToFile.ToString());
+                        StreamWriter writer = new StreamWriter(mergedLogFile);
+                        if (writer != null)
+                        {
+                            filesSaved = true;
+                            writer.Write(outputToFile.ToString());
+                        }
+                        writer.Close();
                     }
-                    writer.Close();
+                    mergedLogFile.Close();
                 }
-                mergedLogFile.Close();
             }
             return filesSaved;
         }

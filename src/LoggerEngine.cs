@@ -42,11 +42,11 @@ namespace IXVEVO.Vision.Utils.Logging
             this.componentName = new StringBuilder(inComingComponentName);
             this.eventSender = new LoggerEventSvc();
 
-            bool sucessWotrhPathHolder = false;
+            bool successWithPathHolder = false;
             string dllFolder = GetDLLFolder();
             // The path holder file may name a log folder, which can contain environment variables.
             // An empty file or a missing file both fall back to the assembly folder.
-            string fileNameAndPath = dllFolder + @"\hplgrphf.lef";
+            string fileNameAndPath = dllFolder + @"\" + pathHolderFile;
             string logFilePathStr = "";
             if (File.Exists(fileNameAndPath))
             {
@@ -55,10 +55,10 @@ namespace IXVEVO.Vision.Utils.Logging
                 {
                     string logFilePath = Environment.ExpandEnvironmentVariables(logFilePathStr);
                     logFileName = new StringBuilder(logFilePath + @"\" + SetUpLogFileExtention(logFileName.ToString()));
-                    sucessWotrhPathHolder = true;
+                    successWithPathHolder = true;
                 }
             }
-            if (!sucessWotrhPathHolder)
+            if (!successWithPathHolder)
             {
                 logFileName = new StringBuilder(dllFolder + @"\" + SetUpLogFileExtention(logFileName.ToString()));
             }

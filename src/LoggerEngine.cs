@@ -94,16 +94,16 @@ namespace IXVEVO.Vision.Utils.Logging
         /// Only a dot exactly four characters from the end counts as an extension, so "a.txt"
         /// becomes "a.log" but "a.js" becomes "a.js.log".
         /// </summary>
-        private string SetUpLogFileExtention(string outGoingFileName)
+        private string SetUpLogFileExtention(string inComingFileName)
         {
-            string fileName = outGoingFileName;
-            if (outGoingFileName.Length >= 4 && outGoingFileName[outGoingFileName.Length - 4] == '.')
+            string fileName = inComingFileName;
+            if (inComingFileName.Length >= 4 && inComingFileName[inComingFileName.Length - 4] == '.')
             {
-                fileName = outGoingFileName.Substring(0, outGoingFileName.Length - 4) + ".log";
+                fileName = inComingFileName.Substring(0, inComingFileName.Length - 4) + ".log";
             }
             else
             {
-                fileName = outGoingFileName + ".log";
+                fileName = inComingFileName + ".log";
             }
 
 
@@ -122,10 +122,9 @@ namespace IXVEVO.Vision.Utils.Logging
 
         public string GetWorkingDirectory()
         {
-            string currentProcessDirectory = Process.GetCurrentProcess().MainModule.FileName;
-            string loginDirectory = System.IO.Path.GetDirectoryName(currentProcessDirectory);
+            string processFileName = Process.GetCurrentProcess().MainModule.FileName;
 
-            return (loginDirectory);
+            return (System.IO.Path.GetDirectoryName(processFileName));
         }
 
         public LoggerEventSvc EventSender
@@ -702,10 +701,10 @@ namespace IXVEVO.Vision.Utils.Logging
             return logFileName.ToString();
         }
 
-        private string RemoveLogAndExtention(string fileName, string holder)
+        private string RemoveLogAndExtention(string fileName, string extension)
         {
             string cleanedName = fileName;
-            int lastIndex = fileName.LastIndexOf(holder);
+            int lastIndex = fileName.LastIndexOf(extension);
             if (lastIndex != -1)
             {
                 cleanedName = fileName.Substring(0, lastIndex);
@@ -777,49 +776,49 @@ namespace IXVEVO.Vision.Utils.Logging
 
             if (currentSeveritySetter == -1)
             {
-                string loginDirectory = GetWorkingDirectory() + @"\";
+                string workingDirectory = GetWorkingDirectory() + @"\";
 				
-                if (File.Exists(loginDirectory + "hplgdbg3.lek"))
+                if (File.Exists(workingDirectory + "hplgdbg3.lek"))
                 {
                     SeverityLevel = LogSeverity.debug3;
                 }
-                else if (File.Exists(loginDirectory + "hplgdbg2.lek"))
+                else if (File.Exists(workingDirectory + "hplgdbg2.lek"))
                 {
                     SeverityLevel = LogSeverity.debug2;
                 }
-                else if (File.Exists(loginDirectory + "hplgdbg1.lek"))
+                else if (File.Exists(workingDirectory + "hplgdbg1.lek"))
                 {
                     SeverityLevel = LogSeverity.debug1;
                 }
-                else if (File.Exists(loginDirectory + "hplgtst3.lek"))
+                else if (File.Exists(workingDirectory + "hplgtst3.lek"))
                 {
                     SeverityLevel = LogSeverity.test3;
                 }
-                else if (File.Exists(loginDirectory + "hplgtst2.lek"))
+                else if (File.Exists(workingDirectory + "hplgtst2.lek"))
                 {
                     SeverityLevel = LogSeverity.test2;
                 }
-                else if (File.Exists(loginDirectory + "hplgtst1.lek"))
+                else if (File.Exists(workingDirectory + "hplgtst1.lek"))
                 {
                     SeverityLevel = LogSeverity.test1;
                 }
-                else if (File.Exists(loginDirectory + "hplgnml.lek"))
+                else if (File.Exists(workingDirectory + "hplgnml.lek"))
                 {
                     SeverityLevel = LogSeverity.normal;
                 }
-                else if (File.Exists(loginDirectory + "hplgntf.lek"))
+                else if (File.Exists(workingDirectory + "hplgntf.lek"))
                 {
                     SeverityLevel = LogSeverity.notification;
                 }
-                else if (File.Exists(loginDirectory + "hplgwrn.lek"))
+                else if (File.Exists(workingDirectory + "hplgwrn.lek"))
                 {
                     SeverityLevel = LogSeverity.warning;
                 }
-                else if (File.Exists(loginDirectory + "hplgerr.lek"))
+                else if (File.Exists(workingDirectory + "hplgerr.lek"))
                 {
                     SeverityLevel = LogSeverity.error;
                 }
-                else if (File.Exists(loginDirectory + "hplgcrt.lek"))
+                else if (File.Exists(workingDirectory + "hplgcrt.lek"))
                 {
                     SeverityLevel = LogSeverity.critical;
                 }
@@ -948,41 +947,41 @@ namespace IXVEVO.Vision.Utils.Logging
         public int GetLoggedSeverity()
         {
             
-            int objectType;
+            int codeRangeSeverity;
 
             switch((int)SystemSeverityLevel())
             {
                 case (int)LogSeverity.console:
-                    objectType = LogCodeRange.LCR_CONSOLE;
+                    codeRangeSeverity = LogCodeRange.LCR_CONSOLE;
                     break;
                 case (int)LogSeverity.critical:
-                    objectType = LogCodeRange.LCR_CRITICAL;
+                    codeRangeSeverity = LogCodeRange.LCR_CRITICAL;
                     break;
                 case (int)LogSeverity.error:
-                    objectType = LogCodeRange.LCR_ERROR;
+                    codeRangeSeverity = LogCodeRange.LCR_ERROR;
                     break;
                 case (int)LogSeverity.warning:
-                    objectType = LogCodeRange.LCR_WARNING;
+                    codeRangeSeverity = LogCodeRange.LCR_WARNING;
                     break;
                 case (int)LogSeverity.notification:
-                    objectType = LogCodeRange.LCR_NOTIFY;
+                    codeRangeSeverity = LogCodeRange.LCR_NOTIFY;
                     break;
                 case (int)LogSeverity.test1:
                 case (int)LogSeverity.test2:
                 case (int)LogSeverity.test3:
-                    objectType = LogCodeRange.LCR_TEST;
+                    codeRangeSeverity = LogCodeRange.LCR_TEST;
                     break;
                 case (int)LogSeverity.debug1:
                 case (int)LogSeverity.debug2:
                 case (int)LogSeverity.debug3:
-                    objectType = LogCodeRange.LCR_DEBUG;
+                    codeRangeSeverity = LogCodeRange.LCR_DEBUG;
                     break;
                 case (int)LogSeverity.normal:
                 default:
-                    objectType = LogCodeRange.LCR_NORMAL;
+                    codeRangeSeverity = LogCodeRange.LCR_NORMAL;
                     break;
             }
-            return (objectType);
+            return (codeRangeSeverity);
         }
         public static int GetSeverityValueFromReturnCode(int returnCode)
         {
@@ -1064,42 +1063,42 @@ namespace IXVEVO.Vision.Utils.Logging
 
         public string GetSeverityStringFromSeverity(int severityToTest)
         {
-            string retrunString = "ERROR";
+            string returnString = "ERROR";
             switch(severityToTest)
             {
                 case ((int)LogSeverity.normal):
-                    retrunString = LogConstants.LCR_NORMAL_STRING;
+                    returnString = LogConstants.LCR_NORMAL_STRING;
                     break;
                 case ((int)LogSeverity.console):
-                    retrunString = LogConstants.LCR_CONSOLE_STRING;
+                    returnString = LogConstants.LCR_CONSOLE_STRING;
                     break;
                 case ((int)LogSeverity.test1):
                 case ((int)LogSeverity.test2):
                 case ((int)LogSeverity.test3):
-                    retrunString = LogConstants.LCR_TEST_STRING;
+                    returnString = LogConstants.LCR_TEST_STRING;
                     break;
                 case ((int)LogSeverity.notification):
-                    retrunString = LogConstants.LCR_NOTIFY_STRING;
+                    returnString = LogConstants.LCR_NOTIFY_STRING;
                     break;
                 case ((int)LogSeverity.debug1):
                 case ((int)LogSeverity.debug2):
                 case ((int)LogSeverity.debug3):
-                    retrunString = LogConstants.LCR_DEBUG_STRING;
+                    returnString = LogConstants.LCR_DEBUG_STRING;
                     break;
                 case ((int)LogSeverity.warning):
-                    retrunString = LogConstants.LCR_WARNING_STRING;
+                    returnString = LogConstants.LCR_WARNING_STRING;
                     break;
                 case ((int)LogSeverity.error):
-                    retrunString = LogConstants.LCR_ERROR_STRING;
+                    returnString = LogConstants.LCR_ERROR_STRING;
                     break;
                 case ((int)LogSeverity.critical):
-                    retrunString = LogConstants.LCR_CRITICAL_STRING;
+                    returnString = LogConstants.LCR_CRITICAL_STRING;
                     break;
                 default:
-                    retrunString = "ERROR";
+                    returnString = "ERROR";
                     break;
             }
-            return(retrunString);
+            return(returnString);
         }
 
         public int ConvertSeverityAndRtnCodeToFullReturnCode(LogSeverity inComingSev, int inComingRtnCode)

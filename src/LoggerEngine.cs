@@ -1115,28 +1115,28 @@ namespace IXVEVO.Vision.Utils.Logging
             string outGoingCodeRangeSeverity = "ERROR";
             switch (inComingCodeRangeSeverityLevel)
             {
-                case (int)LogCodeRange.LCR_NORMAL:
+                case LogCodeRange.LCR_NORMAL:
                     outGoingCodeRangeSeverity = LogConstants.LCR_NORMAL_STRING;
                     break;
-                case (int)LogCodeRange.LCR_CRITICAL:
+                case LogCodeRange.LCR_CRITICAL:
                     outGoingCodeRangeSeverity = LogConstants.LCR_CRITICAL_STRING;
                     break;
-                case (int)LogCodeRange.LCR_DEBUG:
+                case LogCodeRange.LCR_DEBUG:
                     outGoingCodeRangeSeverity = LogConstants.LCR_DEBUG_STRING;
                     break;
-                case (int)LogCodeRange.LCR_TEST:
+                case LogCodeRange.LCR_TEST:
                     outGoingCodeRangeSeverity = LogConstants.LCR_TEST_STRING;
                     break;
-                case (int)LogCodeRange.LCR_ERROR:
+                case LogCodeRange.LCR_ERROR:
                     outGoingCodeRangeSeverity = LogConstants.LCR_ERROR_STRING;
                     break;
-                case (int)LogCodeRange.LCR_NOTIFY:
+                case LogCodeRange.LCR_NOTIFY:
                     outGoingCodeRangeSeverity = LogConstants.LCR_NOTIFY_STRING;
                     break;
-                case (int)LogCodeRange.LCR_WARNING:
+                case LogCodeRange.LCR_WARNING:
                     outGoingCodeRangeSeverity = LogConstants.LCR_WARNING_STRING;
                     break;
-                case (int)LogCodeRange.LCR_CONSOLE:
+                case LogCodeRange.LCR_CONSOLE:
                     outGoingCodeRangeSeverity = LogConstants.LCR_CONSOLE_STRING;
                     break;
 
@@ -1156,28 +1156,28 @@ namespace IXVEVO.Vision.Utils.Logging
             switch (inComingCodeRangeSeverityString)
             {
                 case LogConstants.LCR_NORMAL_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_NORMAL;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_NORMAL;
                     break;
                 case LogConstants.LCR_CRITICAL_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_CRITICAL;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_CRITICAL;
                     break;
                 case LogConstants.LCR_DEBUG_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_DEBUG;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_DEBUG;
                     break;
                 case LogConstants.LCR_TEST_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_TEST;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_TEST;
                     break;
                 case LogConstants.LCR_ERROR_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_ERROR;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_ERROR;
                     break;
                 case LogConstants.LCR_NOTIFY_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_NOTIFY;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_NOTIFY;
                     break;
                 case LogConstants.LCR_WARNING_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_WARNING;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_WARNING;
                     break;
                 case LogConstants.LCR_CONSOLE_STRING:
-                    outGoingCodeRangeSeverity = (int)LogCodeRange.LCR_CONSOLE;
+                    outGoingCodeRangeSeverity = LogCodeRange.LCR_CONSOLE;
                     break;
 
                 default:

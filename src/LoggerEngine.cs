@@ -913,8 +913,7 @@ namespace IXVEVO.Vision.Utils.Logging
 
         public static string SwapComponentIDWithGroupCode(string inComingReturnCode, int groupCode)
         {
-            string outGoingReturnCode = SwapComponentIDWithGroupCode(Convert.ToInt32(inComingReturnCode), groupCode).ToString();
-            return (outGoingReturnCode);
+            return (SwapComponentIDWithGroupCode(Convert.ToInt32(inComingReturnCode), groupCode).ToString());
         }
 
         /// <summary>
@@ -924,11 +923,9 @@ namespace IXVEVO.Vision.Utils.Logging
         /// </summary>
         public static int SwapComponentIDWithGroupCode(int inComingReturnCode, int groupCode)
         {
-            string outGoingReturnCode = inComingReturnCode.ToString();
+            string returnCodeString = inComingReturnCode.ToString();
             string groupString = groupCode.ToString("00");
-            int toBeReturned = Convert.ToInt32(outGoingReturnCode.Remove(1,2).Insert(1, groupString));
-
-            return (toBeReturned);
+            return (Convert.ToInt32(returnCodeString.Remove(1,2).Insert(1, groupString)));
         }
 
         public int GetLogFileLimit()

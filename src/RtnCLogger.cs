@@ -1,5 +1,3 @@
-using IXVEVO.Vision.Utils.Logging;
-
 namespace IXVEVO.Vision.Utils.Logging
 {
     public static class RtnCLogger

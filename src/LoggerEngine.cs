@@ -667,7 +667,6 @@ namespace IXVEVO.Vision.Utils.Logging
 							writer.Write(output.ToString());
 							writer.Close();
 						}
-						logFile.Close();
 					}
 				}
 			}
@@ -905,7 +904,6 @@ namespace IXVEVO.Vision.Utils.Logging
                         }
                         writer.Close();
                     }
-                    mergedLogFile.Close();
                 }
             }
             return filesSaved;
